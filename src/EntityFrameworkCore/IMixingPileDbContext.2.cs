@@ -1,0 +1,23 @@
+using Zalvotia.Ics.MixingPile.Records;
+using Zalvotia.Ics.MixingPile.Clients;
+using Microsoft.EntityFrameworkCore;
+using Volo.Abp.Data;
+using Volo.Abp.EntityFrameworkCore;
+
+namespace Zalvotia.Ics.MixingPile.EntityFrameworkCore;
+
+/// <summary>
+/// Resolves the connection string named "MixingPile", letting this module use its own database
+/// apart from the host's.
+/// </summary>
+[ConnectionStringName("MixingPile")]
+public interface IMixingPileDbContext : IEfCoreDbContext
+{
+    /// <summary>
+    /// Exposes only these three sets, although the module registers more repositories against this
+    /// context.
+    /// </summary>
+    DbSet<MixingPileDetail> MixingPileDetails { get; set; }
+    DbSet<MixingPileClient> MixingPileClients { get; set; }
+    DbSet<MixingPileRecord> MixingPileRecords { get; set; }
+}
