@@ -10,14 +10,11 @@ namespace Zalvotia.Ics.MixingPile.EntityFrameworkCore;
 /// Resolves the connection string named "MixingPile", letting this module use its own database
 /// apart from the host's.
 /// </summary>
-[ConnectionStringName("MixingPile")]
-public interface IMixingPileDbContext : IEfCoreDbContext
+public partial interface IMixingPileDbContext : IEfCoreDbContext
 {
     /// <summary>
     /// Exposes only these three sets, although the module registers more repositories against this
     /// context.
     /// </summary>
-    DbSet<MixingPileDetail> MixingPileDetails { get; set; }
     DbSet<MixingPileClient> MixingPileClients { get; set; }
-    DbSet<MixingPileRecord> MixingPileRecords { get; set; }
 }

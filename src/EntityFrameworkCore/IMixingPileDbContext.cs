@@ -10,7 +10,7 @@ namespace Zalvotia.Ics.MixingPile.EntityFrameworkCore;
 /// 定义工程机械管理系统的数据库上下文
 /// </summary>
 [ConnectionStringName(MixingPileDbProperties.ConnectionStringName)]
-public interface IMixingPileDbContext : IEfCoreDbContext
+public partial interface IMixingPileDbContext : IEfCoreDbContext
 {
     /// <summary>
     /// 混凝土灌注桩施工记录

@@ -9,9 +9,9 @@ namespace Zalvotia.Ics.MixingPile.EntityFrameworkCore
     /// Maps the pile detail, device and pile record entities to tables named from the module's
     /// prefix and schema, with fixed numeric column types.
     /// </summary>
-    public static class MixingPileDbContextModelCreatingExtensions
+    public static partial class MixingPileDbContextModelCreatingExtensions
     {
-        public static void ConfigureMixingPile(
+        public static void ConfigureMixingPileColumnTypes(
             this ModelBuilder builder)
         {
             // Fails fast on a null builder, since every mapping below is applied through it.

@@ -8,7 +8,7 @@ namespace Zalvotia.Ics.MixingPile.EntityFrameworkCore;
 /// <summary>
 /// Context拓展方法
 /// </summary>
-public static class MixingPileDbContextModelCreatingExtensions
+public static partial class MixingPileDbContextModelCreatingExtensions
 {
     /// <summary>
     /// 配置工程机械混凝土灌注桩数据库实体
@@ -19,6 +19,8 @@ public static class MixingPileDbContextModelCreatingExtensions
     {
         // Throws ArgumentNullException when builder is null.
         Check.NotNull(builder, nameof(builder));
+        // Runs first, so the table names given below replace the ones that it gives.
+        builder.ConfigureMixingPileColumnTypes();
 
         builder.Entity<MixingPileRecord>(b =>
         {

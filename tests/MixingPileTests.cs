@@ -1,0 +1,74 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Volo.Abp;
+using Volo.Abp.Domain.Entities;
+using Volo.Abp.Domain.Repositories;
+using Volo.Abp.MultiTenancy;
+using Xunit;
+using Zalvotia.Ics.MixingPile.Clients;
+using Zalvotia.Ics.MixingPile.EntityFrameworkCore;
+using Zalvotia.Ics.MixingPile.Records;
+
+namespace Zalvotia.Ics.MixingPile.Tests;
+
+/// <summary>
+/// Runs through the example's host module on the MariaDB that .ci/mariadb starts, in a database
+/// made anew for each test.
+/// </summary>
+public class MixingPileTests : IAsyncLifetime
+{
+    private const string Server = "Server=localhost;User=mixingpile;Password=mixingpile;Database=";
+
+    private IAbpApplicationWithInternalServiceProvider _application;
+
+    public async Task InitializeAsync()
+    {
+        _application = Start(("Default", Server + "mixingpile_tests"));
+        using var scope = _application.ServiceProvider.CreateScope();
+        var database = Get<MixingPileDbContext>(scope).Database;
+        await database.EnsureDeletedAsync();
+        await database.EnsureCreatedAsync();
+    }
+
+    public Task DisposeAsync()
+    {
+        _application.Dispose();
+        return Task.CompletedTask;
+    }
+
+    private static IAbpApplicationWithInternalServiceProvider Start(params (string Name, string Value)[] connectionStrings)
+    {
+        var settings = connectionStrings.ToDictionary(c => "ConnectionStrings:" + c.Name, c => c.Value);
+        settings["Abp:Telemetry:IsEnabled"] = "false";
+        var application = AbpApplicationFactory.Create<ExampleModule>(options =>
+            options.Services.ReplaceConfiguration(new ConfigurationBuilder().AddInMemoryCollection(settings).Build()));
+        application.Initialize();
+        return application;
+    }
+
+    private static T Get<T>(IServiceScope scope) => scope.ServiceProvider.GetRequiredService<T>();
+
+    [Fact]
+    public void ModuleStart_ResolvesTheContextAndTheNamedRepositories()
+    {
+        using var scope = _application.ServiceProvider.CreateScope();
+        Assert.IsType<MixingPileDbContext>(Get<IMixingPileDbContext>(scope));
+        foreach (var (repositoryInterface, entity, repository) in new[]
+        {
+            (typeof(IMixingPileRecordRepository), typeof(MixingPileRecord), typeof(MixingPileRecordRepository)),
+            (typeof(IMixingPileDetailRepository), typeof(MixingPileDetail), typeof(MixingPileDetailRepository)),
+            (typeof(IMixingPileHeartBeatRepository), typeof(MixingPileHeartBeat), typeof(MixingPileHeartBeatRepository)),
+            (typeof(IPileRealTimeDataRepository), typeof(PileRealTimeData), typeof(PileRealTimeDataRepository)),
+            (typeof(IMixingPileDataRepository), typeof(MixingPileData), typeof(MixingPileDataRepository)),
+            (typeof(IMixingPileClientRepository), typeof(MixingPileClient), typeof(MixingPileClientRepository)),
+        })
+        {
+            Assert.IsType(repository, scope.ServiceProvider.GetRequiredService(repositoryInterface));
+            Assert.IsType(repository, scope.ServiceProvider.GetRequiredService(typeof(IRepository<,>).MakeGenericType(entity, typeof(Guid))));
+        }
+    }
+}
