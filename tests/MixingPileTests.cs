@@ -71,4 +71,35 @@ public class MixingPileTests : IAsyncLifetime
             Assert.IsType(repository, scope.ServiceProvider.GetRequiredService(typeof(IRepository<,>).MakeGenericType(entity, typeof(Guid))));
         }
     }
+
+    [Fact]
+    public async Task Schema_CreatesEveryMappedTableWithItsColumnTypes()
+    {
+        using var scope = _application.ServiceProvider.CreateScope();
+        var database = Get<MixingPileDbContext>(scope).Database;
+        var tables = await database.SqlQuery<string>(
+            $"SELECT TABLE_NAME AS Value FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE()").ToListAsync();
+        Assert.Equal(new[] { "AbpSettings", "IcsMixingPileClients", "IcsMixingPileData", "IcsMixingPileHeartbeats",
+            "IcsPileDetails", "IcsRealTimeData", "IcsRecords" }, tables.Order());
+        var columns = await database.SqlQuery<string>(
+            $"SELECT CONCAT(TABLE_NAME, '.', COLUMN_NAME, ' ', COLUMN_TYPE) AS Value FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE()").ToListAsync();
+        Assert.Contains("IcsRecords.SumDepth float(13,3)", columns);
+        Assert.Contains("IcsRecords.HavestTimestamp bigint(20)", columns);
+        Assert.Contains("IcsPileDetails.StartTime bigint(20)", columns);
+        Assert.Contains("IcsMixingPileClients.Lat float(20,10)", columns);
+    }
+
+    [Fact]
+    public void ConnectionString_IsTheMixingPileOneElseTheDefault()
+    {
+        string DatabaseOf(params (string, string)[] connectionStrings)
+        {
+            using var application = Start(connectionStrings);
+            using var scope = application.ServiceProvider.CreateScope();
+            return Get<MixingPileDbContext>(scope).Database.GetDbConnection().Database;
+        }
+
+        Assert.Equal("own", DatabaseOf(("Default", Server + "host"), ("MixingPile", Server + "own")));
+        Assert.Equal("host", DatabaseOf(("Default", Server + "host")));
+    }
 }

@@ -59,6 +59,11 @@ public static partial class MixingPileDbContextModelCreatingExtensions
             b.HasIndex(x => new { x.PileNo, x.PiledriverNo, x.PileRecordId });
         });
 
+        builder.Entity<MixingPileData>(b =>
+        {
+            b.ToTable(MixingPileConsts.DbTablePrefix + "MixingPileData", MixingPileConsts.DbSchema);
+            b.ConfigureByConvention();
+        });
 
         builder.Entity<MixingPileHeartBeat>(b =>
         {
