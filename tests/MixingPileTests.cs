@@ -52,6 +52,11 @@ public class MixingPileTests : IAsyncLifetime
 
     private static T Get<T>(IServiceScope scope) => scope.ServiceProvider.GetRequiredService<T>();
 
+    private static async Task<int> CountAsync<TEntity>(IRepository<TEntity, Guid> repository) where TEntity : class
+    {
+        return await (await repository.WithDetailsAsync()).CountAsync();
+    }
+
     [Fact]
     public void ModuleStart_ResolvesTheContextAndTheNamedRepositories()
     {
@@ -101,5 +106,28 @@ public class MixingPileTests : IAsyncLifetime
 
         Assert.Equal("own", DatabaseOf(("Default", Server + "host"), ("MixingPile", Server + "own")));
         Assert.Equal("host", DatabaseOf(("Default", Server + "host")));
+    }
+
+    [Fact]
+    public async Task DeviceLookup_FindsADeviceOfAnyTenantAndLeavesTheFilterOn()
+    {
+        var tenantId = Guid.NewGuid();
+        using var scope = _application.ServiceProvider.CreateScope();
+        var clients = Get<IMixingPileClientRepository>(scope);
+        var currentTenant = Get<ICurrentTenant>(scope);
+        await clients.InsertAsync(new MixingPileClient { TenantId = tenantId, Code = "RIG-7" });
+
+        Assert.Equal(0, await CountAsync(clients));
+        using (currentTenant.Change(Guid.NewGuid()))
+        {
+            Assert.Equal(0, await CountAsync(clients));
+            Assert.Equal(tenantId, (await clients.GetAsync("RIG-7")).TenantId);
+            Assert.Null(await clients.GetAsync("RIG-8"));
+            Assert.Equal(0, await CountAsync(clients));
+        }
+        using (currentTenant.Change(tenantId))
+        {
+            Assert.Equal(1, await CountAsync(clients));
+        }
     }
 }
