@@ -130,4 +130,70 @@ public class MixingPileTests : IAsyncLifetime
             Assert.Equal(1, await CountAsync(clients));
         }
     }
+
+    [Fact]
+    public async Task PileRecordLookup_NeedsBothNumbersToMatch()
+    {
+        using var scope = _application.ServiceProvider.CreateScope();
+        var records = Get<IMixingPileRecordRepository>(scope);
+        foreach (var (piledriverNo, pileNo) in new[] { ("PD-1", "P-1"), ("PD-1", "P-2"), ("PD-2", "P-1") })
+        {
+            await records.InsertAsync(new MixingPileRecord { PiledriverNo = piledriverNo, PileNo = pileNo, Name = piledriverNo + pileNo });
+        }
+
+        Assert.Equal("PD-1P-2", (await records.GetAsync("PD-1", "P-2")).Name);
+        Assert.Equal("PD-2P-1", (await records.GetAsync("PD-2", "P-1")).Name);
+        Assert.Null(await records.GetAsync("PD-2", "P-2"));
+    }
+
+    [Fact]
+    public async Task Storage_EachRepositoryInsertsListsAndDeletes()
+    {
+        var harvested = new DateTime(2026, 5, 1, 8, 30, 15, DateTimeKind.Utc);
+        var record = await StoreReadAndDeleteAsync(new MixingPileRecord { SumDepth = 1.23456, HavestTimestamp = harvested });
+        Assert.Equal(1.235, record.SumDepth, 1e-6);
+        Assert.Equal(harvested, record.HavestTimestamp);
+        Assert.Equal(30.5, (await StoreReadAndDeleteAsync(new MixingPileClient { Code = "RIG-1", Lat = 30.5 })).Lat);
+        await StoreReadAndDeleteAsync(new PileRealTimeData { PileNo = "P-1", RecordTime = harvested });
+        await StoreReadAndDeleteAsync(new MixingPileData());
+
+        var detail = new MixingPileDetail { Depth = 2.0004, StartTime = harvested };
+        using (var scope = _application.ServiceProvider.CreateScope())
+        {
+            await Get<IMixingPileDetailRepository>(scope).InsertAsync(detail);
+            await Get<IMixingPileHeartBeatRepository>(scope).InsertAsync(new MixingPileHeartBeat { DetailId = detail.Id, StartTime = harvested });
+            await Get<IMixingPileHeartBeatRepository>(scope).InsertAsync(new MixingPileHeartBeat { DetailId = detail.Id, StartTime = harvested });
+        }
+        using (var scope = _application.ServiceProvider.CreateScope())
+        {
+            var details = Get<IMixingPileDetailRepository>(scope);
+            var stored = Assert.Single(await (await details.WithDetailsAsync()).ToListAsync());
+            Assert.Equal(2.0, stored.Depth, 1e-6);
+            Assert.Equal(harvested, stored.StartTime);
+            Assert.Equal(2, await CountAsync(Get<IMixingPileHeartBeatRepository>(scope)));
+            await details.DeleteAsync(stored);
+            Assert.Equal(0, await CountAsync(details));
+            Assert.Equal(0, await CountAsync(Get<IMixingPileHeartBeatRepository>(scope)));
+        }
+    }
+
+    /// <summary>
+    /// Inserts the entity in one scope, then in another lists it through the repository, deletes it
+    /// and returns what was read.
+    /// </summary>
+    private async Task<TEntity> StoreReadAndDeleteAsync<TEntity>(TEntity entity) where TEntity : Entity<Guid>
+    {
+        using (var scope = _application.ServiceProvider.CreateScope())
+        {
+            await Get<IRepository<TEntity, Guid>>(scope).InsertAsync(entity);
+        }
+        using (var scope = _application.ServiceProvider.CreateScope())
+        {
+            var repository = Get<IRepository<TEntity, Guid>>(scope);
+            var stored = Assert.Single(await (await repository.WithDetailsAsync()).ToListAsync());
+            await repository.DeleteAsync(stored);
+            Assert.Equal(0, await CountAsync(repository));
+            return stored;
+        }
+    }
 }
