@@ -14,7 +14,7 @@ public static class AbpEntityTypeBuilderExtensions
     {
         if (b.Metadata.ClrType.GetProperty("ConcurrencyStamp") != null)
         {
-            b.Property("ConcurrencyStamp").IsConcurrencyToken().HasMaxLength(40).HasColumnName("ConcurrencyStamp");
+            b.Property("ConcurrencyStamp").IsConcurrencyToken().HasMaxLength(40);
         }
     }
 
@@ -24,6 +24,6 @@ public static class AbpEntityTypeBuilderExtensions
     public static void ConfigureFullAuditedByConvention(this EntityTypeBuilder b)
     {
         b.ConfigureByConvention();
-        b.Property("IsDeleted").IsRequired().HasDefaultValue(false).HasColumnName("IsDeleted");
+        b.Property("IsDeleted").IsRequired().HasDefaultValue(false);
     }
 }
