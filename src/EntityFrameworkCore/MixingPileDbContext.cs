@@ -13,7 +13,7 @@ namespace Zalvotia.Ics.MixingPile.EntityFrameworkCore;
 /// ABP resolves the "MixingPile" connection string for this context; a missing entry falls back to
 /// the default connection string.
 /// </summary>
-[ConnectionStringName("MixingPile")]
+[ConnectionStringName(MixingPileDbProperties.ConnectionStringName)]
 public class MixingPileDbContext : AbpDbContext<MixingPileDbContext>, IMixingPileDbContext
 {
     public DbSet<MixingPileDetail> MixingPileDetails { get; set; }
