@@ -80,7 +80,6 @@ public static partial class MixingPileDbContextModelCreatingExtensions
              .HasForeignKey(e => e.DetailId)
              .OnDelete(DeleteBehavior.Cascade); // 级联删除
             b.HasIndex(x => new { x.PileNo, x.PiledriverNo });
-            b.HasIndex(x => new { x.PileNo, x.PiledriverNo });
         });
     }
 }
