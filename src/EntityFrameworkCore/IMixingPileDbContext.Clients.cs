@@ -13,8 +13,8 @@ namespace Zalvotia.Ics.MixingPile.EntityFrameworkCore;
 public partial interface IMixingPileDbContext : IEfCoreDbContext
 {
     /// <summary>
-    /// Exposes only these three sets, although the module registers more repositories against this
-    /// context.
+    /// With the two sets of the other part, the interface exposes only three sets, although the module
+    /// registers more repositories against this context.
     /// </summary>
     DbSet<MixingPileClient> MixingPileClients { get; set; }
 }
